@@ -93,6 +93,8 @@ public class DayNightController : MonoBehaviour {
 		m_NightCount++;
 		if(m_DayHUD != null)
 		m_DayHUD.SetActive(false);
+		if (m_NightHUD != null)
+			m_NightHUD.SetActive(true);
 
 		// Only the first night shows the tutorial panel and blocks interaction; every later night
 		// re-enables interaction instead.

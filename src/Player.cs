@@ -56,6 +56,7 @@ public class Player : SriptedGameObject
         Life.resetLife();
 		Life.resetSupicions ();
 		Role.onStart (GetComponent<SpriteRenderer> ());
+		Register ();
     }
 		
 	private int m_CurFrameCantInteract = 2;

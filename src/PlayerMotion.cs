@@ -110,7 +110,7 @@ public class PlayerMotion
 		}
 
 		VelocityIwa.x = Mathf.Lerp(VelocityIwa.x, (usedVelocity * CurrentInputDir.normalized.x ) * m_Mult, Damping);
-		VelocityIwa.z = Mathf.Lerp(VelocityIwa.y, (usedVelocity * CurrentInputDir.normalized.y ) * m_Mult, Damping);
+		VelocityIwa.z = Mathf.Lerp(VelocityIwa.z, (usedVelocity * CurrentInputDir.normalized.y ) * m_Mult, Damping);
 
         body.velocity = VelocityIwa;
     }

@@ -35,6 +35,7 @@ public class Timmy : AbstractCharacter {
 
 		if (!Player.INSTANCE.Inventory.has ("Doll")) {
 			Player.INSTANCE.Inventory.add ("Doll");
+			EventManager.getInstance ().lunch (EventManager.GameEvent.PLAYER_GOT_DOLL);
 		}
 	}
 }
