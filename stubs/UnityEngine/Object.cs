@@ -130,11 +130,7 @@ namespace UnityEngine
 			set { localPosition = m_Parent == null ? value : value - m_Parent.position; }
 		}
 
-		public Transform parent
-		{
-			get { return m_Parent; }
-			set { SetParent(value); }
-		}
+		public Transform parent { get { return m_Parent; } }
 
 		public void SetParent(Transform newParent, bool worldPositionStays = true)
 		{
