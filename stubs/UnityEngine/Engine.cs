@@ -228,10 +228,7 @@ namespace UnityEngine
 
 		static GameObject Copy(GameObject original, Transform parent)
 		{
-			bool building = s_Building;
-			s_Building = true;
 			GameObject go = new GameObject(original.name + (parent == null ? "(Clone)" : ""));
-			s_Building = building;
 			go.layer = original.layer;
 			go.SetActive(original.activeSelf);
 			go.transform.SetParent(parent, false);
