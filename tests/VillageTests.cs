@@ -101,8 +101,21 @@ public class VillageTests
 		Game.Run("frames 2;press Fire1;frames 1");
 		Assert.Equal(new Vector3(-12, 0, -8.5f), Game.Pos("Player"));
 		Assert.Equal(50f, Game.Pos("MainCamera").x);
-		Game.Run("frames 100");
-		Assert.InRange(Game.Pos("MainCamera").x, -12.1f, -11.9f);
+		Game.Run("frames 100;axis Horizontal 1;frames 30;axis Horizontal 0;frames 60");
+		Assert.True(Game.Pos("Player").x > -11f);
+		CameraOnPlayer();
+
+		Game.Place("Player", 56, 0);
+		Game.Run("frames 2;press Fire1;frames 1;press Fire1;frames 1;axis Horizontal -1;frames 50;axis Horizontal 0;frames 60");
+		Assert.False(Game.DayNight.isDay());
+		Assert.True(Game.Pos("Player").x < 11f);
+		CameraOnPlayer();
+	}
+
+	static void CameraOnPlayer()
+	{
+		Assert.InRange(Game.Pos("MainCamera").x - Game.Pos("Player").x, -0.1f, 0.1f);
+		Assert.InRange(Game.Pos("MainCamera").z - Game.Pos("Player").z, -0.1f, 0.1f);
 	}
 
 	[Fact]
