@@ -63,6 +63,8 @@ public class Host
 		{
 			Vector3 p = go.transform.position;
 			StringBuilder line = new StringBuilder(string.Format(CultureInfo.InvariantCulture, "{0} ({1:0.00}, {2:0.00})", go.name, p.x, p.z));
+			if (go.transform.localScale.x < 0)
+				line.Append(" flipped");
 			foreach (Component c in go.GetComponents<Component>())
 			{
 				if (c is Text && ((Text)c).enabled)
