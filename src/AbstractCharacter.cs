@@ -94,6 +94,7 @@ public abstract class AbstractCharacter : SriptedGameObject{
 	/// Unavailable characters are left hidden.
 	/// </summary>
 	public override void onNightToDay(){
+		m_ReadyToEat = false;
 		if (m_EatIcon != null) {
 			m_EatIcon.SetActive (false);
 		}
@@ -113,6 +114,7 @@ public abstract class AbstractCharacter : SriptedGameObject{
 			m_DayDialogs [m_CurrentActiveDialog].gameObject.SetActive (false);
 		}
 
+		m_ReadyToTalk = false;
 		if (m_TalkIcon != null) {
 			m_TalkIcon.SetActive (false);
 		}
@@ -201,7 +203,7 @@ public abstract class AbstractCharacter : SriptedGameObject{
 				}
 			}
 		} else if (m_ReadyToTalk) {
-			if (m_DayDialogs != null) {
+			if (m_DayDialogs != null && m_DayDialogs.Length > 0) {
 				if (Input.GetButtonDown ("Fire1")) {
 					if (m_SpecialDialog == null) {
 						if (m_DayDialogs [m_CurrentActiveDialog].gameObject.activeSelf) {

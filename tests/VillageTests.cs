@@ -145,6 +145,11 @@ public class VillageTests
 	{
 		Game.Load("Village", Game.NightStarts + ";axis Horizontal -1;frames 139;axis Horizontal 0;axis Vertical 1;frames 59;axis Vertical 0;frames 5");
 		Assert.True(Game.Active("SleeperEatIcon"));
+		// A day that starts by the sleeper leaves it out of reach once the player has walked away.
+		Game.Run("click DayNightController switchToDay;axis Vertical 1;frames 40;axis Vertical 0;click DayNightController switchToNight;frames 5;press Fire1;frames 1");
+		Assert.True(Game.Active("Sleeper"));
+		Game.Run("axis Vertical -1;frames 60;axis Vertical 0;frames 5");
+		Assert.True(Game.Active("SleeperEatIcon"));
 		Game.Run("press Fire1;frames 1");
 		Assert.False(Game.Active("Sleeper"));
 		Assert.False(Game.Get<BasePnj>("Villager").isAvailable());
