@@ -46,7 +46,7 @@ public class Dialog : MonoBehaviour {
 	/// </summary>
 	public void	SplitString()
 	{
-		int lastSpace = 0;
+		int lastSpace = -1;
 		int curLength = 0;
 		for(int i = 0; i < m_Text.Length; ++i)
 		{
@@ -73,9 +73,9 @@ public class Dialog : MonoBehaviour {
 				curLength +=4;
 			}
 
-			// If no space was seen yet, lastSpace stays 0 and the first character becomes the
-			// newline.
-			if (curLength >= m_MaxLengthOnLine)
+			// A break goes only where a space was seen since the last one; a longer word is left
+			// whole and the break goes at the next space.
+			if (curLength >= m_MaxLengthOnLine && lastSpace >= 0)
 			{
 				System.Text.StringBuilder builder = new System.Text.StringBuilder (m_Text);
 				builder [lastSpace] = '\n';
@@ -83,6 +83,7 @@ public class Dialog : MonoBehaviour {
 				// Counting starts again just after the new line break. The loop's ++i moves past
 				// the inserted newline.
 				i = lastSpace;
+				lastSpace = -1;
 				curLength = 0;
 			}
 				

@@ -25,6 +25,10 @@ public class RuleTests
 		dialog.m_Text = "Would you pick me some flowers for my mother and my sister?";
 		dialog.SplitString();
 		Assert.Equal("Would you pick me\nsome flowers for\nmy mother and my\nsister?", dialog.m_Text);
+		// A word longer than a line is left whole, and the break goes at the next space.
+		dialog.m_Text = "Hi Aaaaaaaaaaaaaaaaaaaaaa yes";
+		Assert.True(System.Threading.Tasks.Task.Run(dialog.SplitString).Wait(2000));
+		Assert.Equal("Hi\nAaaaaaaaaaaaaaaaaaaaaa\nyes", dialog.m_Text);
 	}
 
 	[Fact]
