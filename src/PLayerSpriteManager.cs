@@ -14,7 +14,7 @@ public class PLayerSpriteManager
 	public void onUpdate(Transform transform, Vector3 InputDir, bool isWolf)
 	{
 		Directions direction = getDir(InputDir);
-		int spriteDir = 1;
+		int spriteDir = direction == Directions.NULL ? (int)transform.localScale.x : 1;
 
 		if(isWolf)	
 		{
@@ -84,7 +84,8 @@ public class PLayerSpriteManager
 		// Inputs under 0.1 on both axes give NULL, so no animation is started.
 		if((Mathf.Abs(CurrentInputDir.x) > 0.1f) || (Mathf.Abs(CurrentInputDir.y) > 0.1f))
 		{
-			// Vertical wins when X is within ±0.5; diagonals with larger X fall to left or right.
+			// Vertical wins when X is within ±0.5, horizontal when Y is; a wider diagonal gives NULL
+			// and keeps the facing.
 			if(CurrentInputDir.y < 0 && CurrentInputDir.x < 0.5f && CurrentInputDir.x > -0.5f)
 			{
 				m_PlayerDirection = Directions.Down;							

@@ -23,6 +23,9 @@ public class VillageTests
 		Assert.Equal("walkSide", Game.Get<Animator>("PlayerWolf").stateName);
 		Assert.Equal(-1f, Game.Find("Player").transform.localScale.x);
 		Assert.True(Game.Get<SpriteRenderer>("PlayerRight").enabled);
+		// A diagonal gives no direction and keeps the facing.
+		Game.Run("axis Horizontal 1;axis Vertical 1;frames 10;axis Horizontal 0;axis Vertical 0");
+		Assert.Equal(-1f, Game.Find("Player").transform.localScale.x);
 	}
 
 	[Fact]
