@@ -35,7 +35,7 @@ public class TestLight : MonoBehaviour {
 		{
 			Vector3	dir = new Vector3 (Mathf.Cos(current), 0, Mathf.Sin(current));
 			// The fourth argument is a layer mask.
-			if (Physics.Raycast(new Ray(pos, dir), out hit, m_CastDist, 12))
+			if (Physics.Raycast(new Ray(pos, dir), out hit, m_CastDist, 1 << 12))
 			{
 				newVertices[i] = transform.InverseTransformPoint(hit.point);
 				// U is the hit distance as a fraction of the cast distance, and it is 1 on a miss.
