@@ -204,7 +204,7 @@ public class Player : SriptedGameObject
 
 	public void ApplySuspicion(int supicionAmount)
 	{
-		Life.updateSuspicion (-supicionAmount);
+		Life.updateSuspicion (supicionAmount);
 	}
 
 	public void SetNightStartPos(Transform pos)

@@ -27,7 +27,7 @@ public class PlayerDetection : MonoBehaviour{
 
 	}
 
-	private void OnTriggerLeave(Collider other) {
+	private void OnTriggerExit(Collider other) {
 		playerIn = false;
 		if (other.gameObject.layer == ConstantValues.LAYER_PLAYER && mCallback != null) {
 			mCallback.onPlayerLeave (m_softDetection, other.transform.position);

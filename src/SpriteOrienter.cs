@@ -17,5 +17,13 @@ public class SpriteOrienter {
         {
             m_Renderer.sprite = m_SpriteSide;
         }
+        else if (Speed.z > 0)
+        {
+            m_Renderer.sprite = m_SpriteUp;
+        }
+        else if (Speed.z < 0)
+        {
+            m_Renderer.sprite = m_SpriteDown;
+        }
     }
 }
