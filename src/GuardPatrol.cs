@@ -108,6 +108,13 @@ public class GuardPatrol : SriptedGameObject
 				setDestination(position, 0);
 				return;
 			}
+
+			// While pausing, only the investigation point is updated, as in onPlayerStay.
+			if (mCurrentState == STATE_WAIT_HUM)
+			{
+				mCurrentDest = position;
+				return;
+			}
 		}
 		else
 		{
@@ -120,7 +127,7 @@ public class GuardPatrol : SriptedGameObject
 			mCurrentState = STATE_TARGET_PLAYER;      
 		}
 
-		setDestination(position, softDetect ? m_preRunSpeed : m_runSpeed);
+		setDestination(position, m_runSpeed);
 	}
 	
 	
