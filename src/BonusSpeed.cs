@@ -9,7 +9,7 @@ public class BonusSpeed : MonoBehaviour {
 		Debug.Log ("enter");
 		// Only one trigger per pickup counts; the flag stops a second collider from applying the
 		// boost before Destroy takes effect at frame end.
-		if (!m_AlreadyUsed && col.gameObject.layer == 8)
+		if (!m_AlreadyUsed && col.gameObject.layer == ConstantValues.LAYER_PLAYER)
 		{
 			m_AlreadyUsed = true;
 			col.gameObject.GetComponent<Player>().UseSuperVitesse ();

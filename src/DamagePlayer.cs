@@ -7,7 +7,7 @@ public class DamagePlayer : MonoBehaviour {
 	void OnTriggerEnter(Collider other) {
 		Debug.Log ("damage player");
 		// Damage always goes to the first player instance, whichever player entered.
-		if (other.gameObject.layer == 8)//player layer
+		if (other.gameObject.layer == ConstantValues.LAYER_PLAYER)
 		{
 			if (Player.INSTANCE != null)
 				Player.INSTANCE.GetCaught(damageAmount);

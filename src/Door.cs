@@ -30,8 +30,7 @@ public class Door : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider other)
 	{
-		// Layer 8 is treated as the player layer here and in GuardPatrol.canReachPosition.
-		if (other.gameObject.layer == 8)
+		if (other.gameObject.layer == ConstantValues.LAYER_PLAYER)
 		{
 			m_PlayerProximity = true;
 			// Remember whether a chase was on at entry, so the prompt can appear later once the
@@ -45,7 +44,7 @@ public class Door : MonoBehaviour {
 	
 	void OnTriggerExit(Collider other)
 	{
-		if (other.gameObject.layer == 8)
+		if (other.gameObject.layer == ConstantValues.LAYER_PLAYER)
 		{
 			m_PlayerProxDisplay.SetActive(false);
 			m_PlayerProximity = false;

@@ -441,7 +441,7 @@ public class GuardPatrol : SriptedGameObject
         Physics.Raycast(transform.position, direction, out hit, m_raycastLenght, m_raycastLayerMask);
 
         // No hit within range, or a hit on the player layer, counts as reachable.
-        if (hit.collider == null || hit.collider.gameObject.layer == 8)
+        if (hit.collider == null || hit.collider.gameObject.layer == ConstantValues.LAYER_PLAYER)
             return true;
 
         return false;

@@ -9,15 +9,14 @@ public class Panneau : MonoBehaviour {
 	bool	m_CanBeDisplayed = false;
 
 	void OnTriggerEnter(Collider other) {
-		// Layer 8 marks the player in these trigger scripts.
-		if (other.gameObject.layer == 8)
+		if (other.gameObject.layer == ConstantValues.LAYER_PLAYER)
 		{	
 			m_CanBeDisplayed = true;
 		}
 	}
 
 	void OnTriggerExit(Collider other) {
-		if (other.gameObject.layer == 8)
+		if (other.gameObject.layer == ConstantValues.LAYER_PLAYER)
 		{	
 			m_CanBeDisplayed = false;
 			m_Text.SetActive(false);

@@ -19,7 +19,7 @@ public class Peon : SriptedGameObject {
 
 
 	void OnTriggerEnter(Collider other) {
-		if (other.gameObject.layer == 8)
+		if (other.gameObject.layer == ConstantValues.LAYER_PLAYER)
 		{
 			// The mode is fixed when the player enters. A day/night change while the player stays
 			// inside does not update the flags.
@@ -41,7 +41,7 @@ public class Peon : SriptedGameObject {
 	}
 
 	void OnTriggerExit(Collider other) {
-		if (other.gameObject.layer == 8)
+		if (other.gameObject.layer == ConstantValues.LAYER_PLAYER)
 		{
 			m_ReadyToEat = false;
 			m_ReadyToTalk = false;

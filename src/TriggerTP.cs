@@ -15,7 +15,7 @@ public class TriggerTP : MonoBehaviour {
 	void OnTriggerEnter(Collider col)
 	{
 		Debug.Log ("enter");
-		if (col.gameObject.layer == 8)
+		if (col.gameObject.layer == ConstantValues.LAYER_PLAYER)
 		{
 			// Each player is tracked separately, so both can use the pad pair independently.
 			if (col.gameObject.GetComponent<Player> ().m_IsP2 && !m_P2JustTP)
@@ -35,7 +35,7 @@ public class TriggerTP : MonoBehaviour {
 	void OnTriggerExit(Collider col)
 	{
 		Debug.Log ("exit");
-		if (col.gameObject.layer == 8)
+		if (col.gameObject.layer == ConstantValues.LAYER_PLAYER)
 		{
 			if (col.gameObject.GetComponent<Player> ().m_IsP2)
 			{
