@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test per Title and Arena job, through the example's scenes and the host's commands.</summary>
+/// <summary>One test per Title and Arena feature, through the example's scenes and the host's commands.</summary>
 public class ArenaTests
 {
 	static Player P1 { get { return Game.Get<Player>("P1"); } }
@@ -11,7 +11,7 @@ public class ArenaTests
 	static bool P1Hunted { get { return P1.Role.m_CurrentRole == PlayerRole.Role.HUNTED; } }
 
 	[Fact]
-	public void T1_ReturnLoadsTheArenaWhileThePromptBlinks()
+	public void ReturnLoadsTheArenaWhileThePromptBlinks()
 	{
 		Game.Load("Title", "frames 1");
 		Assert.True(Game.Get<Text>("PressStart").enabled);
@@ -23,7 +23,7 @@ public class ArenaTests
 	}
 
 	[Fact]
-	public void T2_EscapeQuits()
+	public void EscapeQuits()
 	{
 		Game.Load("Arena", "frames 1;key Escape;frames 1;frames 5");
 		Assert.True(Engine.QuitRequested);
@@ -32,7 +32,7 @@ public class ArenaTests
 	}
 
 	[Fact]
-	public void A1_OnePlayerIsTheMonsterAtRandom()
+	public void OnePlayerIsTheMonsterAtRandom()
 	{
 		HashSet<PlayerRole.Role> p1Roles = new HashSet<PlayerRole.Role>();
 		for (int i = 0; i < 30; ++i)
@@ -51,7 +51,7 @@ public class ArenaTests
 	}
 
 	[Fact]
-	public void A2_OneJoystickBelongsToP2AndTwoGiveP1ItsOwn()
+	public void OneJoystickBelongsToP2AndTwoGiveP1ItsOwn()
 	{
 		Game.Load("Arena", "joysticks 1;axis HorizontalP1 1;frames 20");
 		Assert.Equal(-4f, Game.Pos("P1").x);
@@ -69,7 +69,7 @@ public class ArenaTests
 	}
 
 	[Fact]
-	public void A3_TouchingSwapsTheRolesAndFreezesTheNewMonster()
+	public void TouchingSwapsTheRolesAndFreezesTheNewMonster()
 	{
 		Game.Load("Arena", "frames 1");
 		bool p1WasHunted = P1Hunted;
@@ -84,7 +84,7 @@ public class ArenaTests
 	}
 
 	[Fact]
-	public void A4_TheHuntedScoresFasterWhenCloseUntilTheEndPanel()
+	public void TheHuntedScoresFasterWhenCloseUntilTheEndPanel()
 	{
 		Game.Load("Arena", "frames 50");
 		ScoreManager score = Game.Get<ScoreManager>("ScoreManager");
@@ -105,7 +105,7 @@ public class ArenaTests
 	}
 
 	[Fact]
-	public void A5_ABonusAppearsTenSecondsAfterTheLastAndSpeedsUpWhoTakesIt()
+	public void ABonusAppearsTenSecondsAfterTheLastAndSpeedsUpWhoTakesIt()
 	{
 		Game.Load("Arena", "frames 499");
 		Assert.False(Game.Has("Bonus(Clone)"));
@@ -123,7 +123,7 @@ public class ArenaTests
 	}
 
 	[Fact]
-	public void A6_APadSendsThePlayerToItsTwinWhichWaitsForItToStepOff()
+	public void APadSendsThePlayerToItsTwinWhichWaitsForItToStepOff()
 	{
 		Game.Load("Arena", "frames 1");
 		Game.Place("P1", -8, 4.5f);
@@ -136,7 +136,7 @@ public class ArenaTests
 	}
 
 	[Fact]
-	public void A7_RestartReloadsTheArena()
+	public void RestartReloadsTheArena()
 	{
 		Game.Load("Arena", "frames 760");
 		Assert.True(Game.Active("EndPanel"));

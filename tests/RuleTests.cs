@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules, branches and refusals the jobs rest on.</summary>
+/// <summary>The rules, branches and refusals the features rest on.</summary>
 public class RuleTests
 {
 	/// <summary>Puts the player where Guard1 sees it (hard) or hears it (soft), for one frame.</summary>

@@ -1,11 +1,11 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test per Village job, through the example's scene and the host's commands.</summary>
+/// <summary>One test per Village feature, through the example's scene and the host's commands.</summary>
 public class VillageTests
 {
 	[Fact]
-	public void V1_WalkMovesTheBodyTurnsTheSpritesAndTheCameraFollows()
+	public void WalkMovesTheBodyTurnsTheSpritesAndTheCameraFollows()
 	{
 		Game.Load("Village", "axis Vertical 1;frames 25;axis Vertical 0;frames 5");
 		Assert.InRange(Game.Pos("Player").z, 2.2f, 2.6f);
@@ -29,7 +29,7 @@ public class VillageTests
 	}
 
 	[Fact]
-	public void V2_DashGoesTheLastWayOnceReloadedAndTheGaugeFillsBack()
+	public void DashGoesTheLastWayOnceReloadedAndTheGaugeFillsBack()
 	{
 		Game.Load("Village", Game.NightStarts + ";frames 150");
 		Assert.Equal("DashGauge (0.00, 0.00) gauge 1.00 RGBA(0.000, 0.750, 0.250, 1.000)", Game.Shown("DashGauge"));
@@ -43,7 +43,7 @@ public class VillageTests
 	}
 
 	[Fact]
-	public void V3_FireNearADayVillagerOpensAndAdvancesItsDialog()
+	public void FireNearADayVillagerOpensAndAdvancesItsDialog()
 	{
 		Game.Load("Village", "axis Horizontal 1;frames 59;axis Horizontal 0;frames 5");
 		Assert.True(Game.Active("MotherTalkIcon"));
@@ -64,7 +64,7 @@ public class VillageTests
 	}
 
 	[Fact]
-	public void V4_SignsShowTheirTextAndLootableItemsGoIntoTheInventory()
+	public void SignsShowTheirTextAndLootableItemsGoIntoTheInventory()
 	{
 		Game.Load("Village", "axis Horizontal 1;axis Vertical 1;frames 85;axis Horizontal 0;axis Vertical 0;frames 5");
 		Assert.False(Game.Active("SignText"));
@@ -88,7 +88,7 @@ public class VillageTests
 	}
 
 	[Fact]
-	public void V5_DoorsTeleportToTheLinkedDoorOrRefuseWhenLocked()
+	public void DoorsTeleportToTheLinkedDoorOrRefuseWhenLocked()
 	{
 		Game.Load("Village", "axis Horizontal 1;frames 179;axis Horizontal 0;frames 5;press Fire1;frames 1");
 		Assert.Equal("The door is locked", Game.Text("ItemFoundText"));
@@ -122,7 +122,7 @@ public class VillageTests
 	}
 
 	[Fact]
-	public void V6_LeavingAVillagerOnceATargetIsPickedBringsTheNight()
+	public void LeavingAVillagerOnceATargetIsPickedBringsTheNight()
 	{
 		Game.Load("Village", Game.NightFalls);
 		Assert.False(Game.DayNight.isDay());
@@ -144,7 +144,7 @@ public class VillageTests
 	}
 
 	[Fact]
-	public void V7_EatingANightVillagerRemovesItAndItsDayOneAndBringsTheNextGuards()
+	public void EatingANightVillagerRemovesItAndItsDayOneAndBringsTheNextGuards()
 	{
 		Game.Load("Village", Game.NightStarts + ";axis Horizontal -1;frames 139;axis Horizontal 0;axis Vertical 1;frames 59;axis Vertical 0;frames 5");
 		Assert.True(Game.Active("SleeperEatIcon"));
@@ -168,7 +168,7 @@ public class VillageTests
 	}
 
 	[Fact]
-	public void V8_TheHouseDoorAtNightBringsTheDay()
+	public void TheHouseDoorAtNightBringsTheDay()
 	{
 		Game.Load("Village", Game.NightStarts + ";axis Horizontal 1;frames 100;axis Horizontal 0;axis Vertical -1;frames 59;axis Vertical 0;frames 5;press Fire1;frames 1");
 		Assert.Equal(new Vector3(53, 0, 4), Game.Pos("Player"));
@@ -182,7 +182,7 @@ public class VillageTests
 	}
 
 	[Fact]
-	public void V9_AGuardPausesOnASoftSightingChasesOnAHardOneThenWaitsAndPatrolsAgain()
+	public void AGuardPausesOnASoftSightingChasesOnAHardOneThenWaitsAndPatrolsAgain()
 	{
 		Game.Load("Village", Game.NightStarts + ";frames 50");
 		NavMeshAgent agent = Game.Get<NavMeshAgent>("Guard1");
@@ -212,7 +212,7 @@ public class VillageTests
 	}
 
 	[Fact]
-	public void V10_CaughtByAGuardEndsTheGameUntilRetryAndTheNightCanBeReset()
+	public void CaughtByAGuardEndsTheGameUntilRetryAndTheNightCanBeReset()
 	{
 		Game.Load("Village", "axis Horizontal 1;frames 119;axis Horizontal 0;axis Vertical -1;frames 59;axis Vertical 0;frames 5;press Fire1;frames 1"
 			+ ";axis Horizontal 1;frames 59;axis Horizontal 0;axis Vertical 1;frames 24;axis Vertical 0;frames 5;press Fire1;frames 1");
@@ -233,7 +233,7 @@ public class VillageTests
 	}
 
 	[Fact]
-	public void V11_TheVillagesStoryRunsThroughItsEvents()
+	public void TheVillagesStoryRunsThroughItsEvents()
 	{
 		Game.Load("Village", Game.NightStarts + ";axis Horizontal 1;frames 99;axis Horizontal 0;frames 5;press Fire1;frames 2");
 		Assert.True(Game.Player.Inventory.has("Doll"));
@@ -273,7 +273,7 @@ public class VillageTests
 	}
 
 	[Fact]
-	public void V12_SceneryFlickersBlinksCastsItsLightFanAndSortsItsSprites()
+	public void SceneryFlickersBlinksCastsItsLightFanAndSortsItsSprites()
 	{
 		Game.Load("Village", "frames 1");
 		Assert.Equal("beaconLit", Game.Get<SpriteRenderer>("Beacon").sprite.name);
